@@ -44,11 +44,9 @@ namespace XmlValidator
                 Log(ex.ToString());
             }
 
-            {
-                Log(errorCount == 0
-                    ? "XML validation succeeded."
-                    : string.Format(CultureInfo.InvariantCulture, "XML validation failed. Errors: {0}", errorCount));
-            }
+            Log(errorCount == 0
+                ? "XML validation succeeded."
+                : string.Format(CultureInfo.InvariantCulture, "XML validation failed. Errors: {0}", errorCount));
         }
 
         void ValidationEventHandler(object sender, ValidationEventArgs e)

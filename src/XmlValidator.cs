@@ -52,11 +52,11 @@ namespace XmlValidator
         void ValidationEventHandler(object sender, ValidationEventArgs e)
         {
             errorCount++;
-            string str;
+            string header;
             var lineInfo = sender as IXmlLineInfo;
             if (lineInfo != null)
             {
-                str = string.Format(
+                header = string.Format(
                     CultureInfo.InvariantCulture,
                     "Error: Severity: {0}, Line: {1}, Position: {2}",
                     e.Severity.ToString(),
@@ -65,10 +65,10 @@ namespace XmlValidator
             }
             else
             {
-                str = string.Format(CultureInfo.InvariantCulture, "Error: Severity: {0}", e.Severity.ToString());
+                header = string.Format(CultureInfo.InvariantCulture, "Error: Severity: {0}", e.Severity.ToString());
             }
 
-            Log(str);
+            Log(header);
             Log(string.Format(CultureInfo.InvariantCulture, "\tMessage: {0}", e.Message));
         }
 
